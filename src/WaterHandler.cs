@@ -54,8 +54,9 @@ public class WaterHandler : MonoBehaviour {
             GetComponent<SpriteRenderer>().color = color;
 
             // Ironing before showering puts alpha at or below 0 and can report the iron step
-            // early.
-            if(color.a <= 0f && !isDoneIron)
+            // early. Under half a step counts as zero: ten float steps down from full stop just
+            // above it.
+            if(color.a < 0.05f && !isDoneIron)
             {
                 isDoneIron = true;
                 if (onCompleteIronEvent != null)
