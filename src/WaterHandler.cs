@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Each touch by the shower raises alpha by 0.1 and each touch by the iron lowers it by 0.1;
-/// reaching full or zero reports once per enable.
+/// Each touch by the shower raises alpha by 0.1 and, once the piece has reported full, each touch by
+/// the iron lowers it by 0.1; reaching full or zero reports once per enable.
 /// </summary>
 public class WaterHandler : MonoBehaviour {
 
@@ -47,15 +47,13 @@ public class WaterHandler : MonoBehaviour {
 
         }
 
-        if (other.gameObject.tag == "iron")
+        if (other.gameObject.tag == "iron" && isDoneShower)
         {
             Color color = GetComponent<SpriteRenderer>().color;
             color.a -= 0.1f;
             GetComponent<SpriteRenderer>().color = color;
 
-            // Ironing before showering puts alpha at or below 0 and can report the iron step
-            // early. Under half a step counts as zero: ten float steps down from full stop just
-            // above it.
+            // Under half a step counts as zero: ten float steps down from full stop just above it.
             if(color.a < 0.05f && !isDoneIron)
             {
                 isDoneIron = true;
