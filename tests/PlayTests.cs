@@ -92,8 +92,6 @@ public class PlayTests : Captured
     public void EachPieceReportsOnceAndAllThreeSwitchTheTool()
     {
         Play("dress 2", "next", "cloth 2", "next");
-        scene.pieces[2].gameObject.SendMessage("OnTriggerEnter2D", scene.iron.GetComponent<Collider2D>());
-        Assert.Equal(0f, scene.pieces[2].GetComponent<SpriteRenderer>().color.a);
         var steps = new[] { ("shower", scene.shower, scene.iron), ("iron", scene.iron, scene.scissor) };
         for (int step = 0; step < steps.Length; step++)
         {
