@@ -53,9 +53,9 @@ public class CuttingHandler : MonoBehaviour {
 
         // Puts the cloth pieces back where Awake recorded them, undoing the shifts from the last
         // cut.
-        cloth1.transform.localPosition = cloth1Pos;
-        cloth2.transform.localPosition = cloth2Pos;
-        cloth3.transform.localPosition = cloth3Pos;
+        cloth1.localPosition = cloth1Pos;
+        cloth2.localPosition = cloth2Pos;
+        cloth3.localPosition = cloth3Pos;
         // Sprites are loaded by the selected dress number, such as Screen4/3/cut1; a missing
         // resource gives a null sprite.
         clothpart1.sprite = Resources.Load<Sprite>("Screen4/" + GameManager.Instance.SelectedDress + "/cut1");
@@ -101,9 +101,9 @@ public class CuttingHandler : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-        cloth1Pos = cloth1.transform.localPosition;
-        cloth2Pos = cloth2.transform.localPosition;
-        cloth3Pos = cloth3.transform.localPosition;
+        cloth1Pos = cloth1.localPosition;
+        cloth2Pos = cloth2.localPosition;
+        cloth3Pos = cloth3.localPosition;
     }
 
     void Start () {
